@@ -3,6 +3,7 @@ using Xcontact_Agente.Componentes;
 using Xcontact_Agente.Properties;
 using RestSharp;
 using RestSharp.Deserializers;
+using RestSharp.Serialization.Json;
 using SharpConfig;
 using System;
 using System.Collections.Generic;

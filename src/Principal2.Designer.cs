@@ -34,6 +34,7 @@ namespace Xcontact_Agente
             this.MenuStatus = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.MenuDisponivel = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuPausa = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuIndisponivel = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.MenuGetPausas = new System.Windows.Forms.ToolStripMenuItem();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
@@ -193,6 +194,7 @@ namespace Xcontact_Agente
             this.MenuStatus.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.MenuDisponivel,
             this.MenuPausa,
+            this.MenuIndisponivel,
             this.toolStripSeparator1,
             this.MenuGetPausas});
             this.MenuStatus.Name = "MenuStatus";
@@ -213,6 +215,13 @@ namespace Xcontact_Agente
             this.MenuPausa.Image = global::Xcontact_Agente.Properties.Resources.pausa_18_a;
             this.MenuPausa.Name = "MenuPausa";
             resources.ApplyResources(this.MenuPausa, "MenuPausa");
+            // 
+            // MenuIndisponivel
+            // 
+            this.MenuIndisponivel.Image = global::Xcontact_Agente.Properties.Resources.logoff_18_v;
+            this.MenuIndisponivel.Name = "MenuIndisponivel";
+            resources.ApplyResources(this.MenuIndisponivel, "MenuIndisponivel");
+            this.MenuIndisponivel.Click += new System.EventHandler(this.MenuIndisponivel_Click);
             // 
             // toolStripSeparator1
             // 
@@ -348,6 +357,7 @@ namespace Xcontact_Agente
             resources.ApplyResources(this.tbHistorico, "tbHistorico");
             this.tbHistorico.BackColor = System.Drawing.Color.Transparent;
             this.tbHistorico.Name = "tbHistorico";
+            this.tbHistorico.ControlAdded += new System.Windows.Forms.ControlEventHandler(this.tbHistorico_ControlAdded_1);
             // 
             // abAgendamentos
             // 
@@ -362,6 +372,7 @@ namespace Xcontact_Agente
             resources.ApplyResources(this.tbAgendamentos, "tbAgendamentos");
             this.tbAgendamentos.BackColor = System.Drawing.Color.Transparent;
             this.tbAgendamentos.Name = "tbAgendamentos";
+            this.tbAgendamentos.ControlAdded += new System.Windows.Forms.ControlEventHandler(this.tbAgendamentos_ControlAdded);
             // 
             // PanelAcoes
             // 
@@ -495,6 +506,7 @@ namespace Xcontact_Agente
         private System.Windows.Forms.ContextMenuStrip MenuStatus;
         private System.Windows.Forms.ToolStripMenuItem MenuDisponivel;
         private System.Windows.Forms.ToolStripMenuItem MenuPausa;
+        private System.Windows.Forms.ToolStripMenuItem MenuIndisponivel;
         private System.Windows.Forms.ToolStripMenuItem MenuGetPausas;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolTip toolTip1;

@@ -4,6 +4,7 @@ using Quartz.Impl;
 using Quartz.Impl.Matchers;
 using RestSharp;
 using RestSharp.Deserializers;
+using RestSharp.Serialization.Json;
 using Newtonsoft.Json;
 using SIPVoipSDK;
 using System;
@@ -135,7 +136,7 @@ namespace Xcontact_Agente
             {
                 cronometro = new Stopwatch();
 
-                agendador = StdSchedulerFactory.GetDefaultScheduler();
+                agendador = StdSchedulerFactory.GetDefaultScheduler().Result;
                 agendador.Start();
 
 
@@ -584,6 +585,7 @@ namespace Xcontact_Agente
                 if (this.WindowState == FormWindowState.Minimized)
                 {
                     notifyIcon1.BalloonTipTitle = "Nova ligação!";
+                    notifyIcon1.BalloonTipClicked -= notifyIcon1_BalloonTipClicked;
                     notifyIcon1.BalloonTipClicked += notifyIcon1_BalloonTipClicked;
                     notifyIcon1.BalloonTipText = ligacao.nome.Length > 0 ? "Ligação de " + ligacao.nome + " (" + ligacao.numero + ")" : "Ligação de " + ligacao.numero;
                     notifyIcon1.BalloonTipText = notifyIcon1.BalloonTipText + Environment.NewLine + Environment.NewLine + "Clique para atender.";
@@ -1573,7 +1575,7 @@ namespace Xcontact_Agente
         private void AddAgendamentoJOB(Agendamento ag)
         {
             //Em alteração, o JOB deve ser apagado
-            if (agendador.CheckExists(new JobKey(ag.uid, "agendamentos")))
+            if (agendador.CheckExists(new JobKey(ag.uid, "agendamentos")).Result)
             {
                 delAgendamentoJOB(ag);
             }
@@ -2193,6 +2195,7 @@ namespace Xcontact_Agente
                 acao.location = agente.ramal;
                 acao.reason = desc;
                 Xonline.enviaAcao(acao);
+                sendMotivoPausa(motivo);
             }
             catch (Exception e)
             {
@@ -2694,31 +2697,71 @@ namespace Xcontact_Agente
                 phoneCfg.RingToneEnabled = 0;
                 phoneCfg.Store(this.cfgFileName);
                 AbtoPhone.ApplyConfig();
-                try
-                {
-                    configX = Configuration.LoadFromFile(Program.configuracoes.XConfigFileName);
-                    Section configxs = configX["Configuracoes"];
-                    autoatendimento = configxs["autoatendimento"].IntValue != 0;
-
-                    if (!configxs.Contains("toquedevice"))
-                    {
-                        configX["Configuracoes"]["toquedevice"].IntValue = -1;
-                    }
-                }
-                catch (Exception exc)
-                {
-                    configX["Configuracoes"]["toquedevice"].IntValue = -1;
-                    Program.configuracoes.log.Warn("Erro no load das configurações extras ", exc);
-                }
-
-                waveOutDevice = new WaveOut(WaveCallbackInfo.FunctionCallback()) { DeviceNumber = configX["Configuracoes"]["toquedevice"].IntValue };
-                LoopStream loop = new LoopStream(new AudioFileReader(phoneCfg.RingToneFile));
-                waveOutDevice.Init(loop);
+                LoadConfigX();
             }
             else
             {
                 AbtoPhone.CancelConfig();
             }
+        }
+
+        /// <summary>
+        /// Subscribes the phone events, registers the agent's extension on servidor:porta and
+        /// prepares the ring player.
+        /// </summary>
+        private void ConfigurePhone()
+        {
+            AbtoPhone.OnHoldCall += OnHoldCall;
+            AbtoPhone.OnRemoteAlerting += OnRemoteAlerting;
+            AbtoPhone.OnPhoneNotify += OnPhoneNotify;
+            AbtoPhone.OnClearedConnection += OnClearedConnection;
+            AbtoPhone.OnClearedCall += OnClearedCall;
+            AbtoPhone.OnEstablishedConnection += OnEstablishedConnection;
+            AbtoPhone.OnIncomingCall += OnIncomingCall;
+            AbtoPhone.OnEstablishedCall += OnEstablishedCall;
+            AbtoPhone.OnLineSwiched += OnLineSwiched;
+            AbtoPhone.OnInitialized += OnInitialized;
+            AbtoPhone.OnPlayFinished += OnPlayFinished;
+            AbtoPhone.OnUnRegistered += OnUnRegistered;
+            AbtoPhone.OnRegistered += OnRegistered;
+            AbtoPhone.OnVolumeUpdated += OnVolumeUpdated;
+
+            phoneCfg = AbtoPhone.Config;
+            phoneCfg.Load(cfgFileName);
+            phoneCfg.RegDomain = Program.configuracoes.servidor + ":" + Program.configuracoes.porta;
+            phoneCfg.RegUser = agente.ramalnumero();
+            phoneCfg.RegPass = agente.senha_ramal;
+            phoneCfg.RingToneEnabled = 0;
+            AbtoPhone.ApplyConfig();
+            AbtoPhone.Initialize();
+            LoadConfigX();
+        }
+
+        /// <summary>
+        /// Reads the extras file (auto-answer, ring device) and re-creates the ring player.
+        /// </summary>
+        private void LoadConfigX()
+        {
+            try
+            {
+                configX = Configuration.LoadFromFile(Program.configuracoes.XConfigFileName);
+                Section configxs = configX["Configuracoes"];
+                autoatendimento = configxs["autoatendimento"].IntValue != 0;
+
+                if (!configxs.Contains("toquedevice"))
+                {
+                    configX["Configuracoes"]["toquedevice"].IntValue = -1;
+                }
+            }
+            catch (Exception exc)
+            {
+                configX["Configuracoes"]["toquedevice"].IntValue = -1;
+                Program.configuracoes.log.Warn("Erro no load das configurações extras ", exc);
+            }
+
+            waveOutDevice = new WaveOut(WaveCallbackInfo.FunctionCallback()) { DeviceNumber = configX["Configuracoes"]["toquedevice"].IntValue };
+            LoopStream loop = new LoopStream(new AudioFileReader(phoneCfg.RingToneFile));
+            waveOutDevice.Init(loop);
         }
 
         private void btMicMute_Click(object sender, EventArgs e)

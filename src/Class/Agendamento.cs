@@ -1,6 +1,7 @@
 using Quartz;
 using Quartz.Impl;
 using System;
+using System.Threading.Tasks;
 
 namespace Xcontact_Agente.Class
 {
@@ -22,8 +23,9 @@ namespace Xcontact_Agente.Class
 
     public class AgendamentoJOB : IJob
     {
-        public void Execute(IJobExecutionContext context)
+        public Task Execute(IJobExecutionContext context)
         {
+            return Task.CompletedTask;
         }
     }
 }

@@ -178,14 +178,21 @@ namespace Xcontact_Agente.Class
 		}
 
 		/// <summary>
-		/// Builds a fresh configuration, so any key not written here is dropped from Config.cfg on
-		/// save.
+		/// Starts from the existing Config.cfg, so keys not written here are kept.
 		/// </summary>
 		public void Save()
 		{
 			try
 			{
-				SharpConfig.Configuration configuration = new SharpConfig.Configuration();
+				SharpConfig.Configuration configuration;
+				try
+				{
+					configuration = SharpConfig.Configuration.LoadFromFile(Application.StartupPath + "\\Config.cfg");
+				}
+				catch (Exception)
+				{
+					configuration = new SharpConfig.Configuration();
+				}
 				configuration["Geral"]["servidor"].StringValue = servidor;
 				configuration["Geral"]["porta"].IntValue = porta;
 				configuration["Geral"]["popup"].StringValue = popup;
