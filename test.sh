@@ -15,5 +15,9 @@ if [ -z "${DISPLAY:-}" ]; then
 fi
 node stubs/server/server.js stubs/Config.cfg > stubs/server/server.log 2>&1 &
 sleep 2
-export MONO_IOMAP=all ALSA_CONFIG_PATH="$PWD/stubs/alsa.conf"
+# The test host runs from the SDK: Mono finds the winmm stand-in through LD_LIBRARY_PATH.
+export MONO_IOMAP=all ALSA_CONFIG_PATH="$PWD/stubs/alsa.conf" LD_LIBRARY_PATH="$PWD/tests/bin/Debug/net48"
+# The program writes its per-user files in HOME: the tests get a fresh one.
+export DOTNET_CLI_HOME="$HOME" NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}"
+export HOME="$(mktemp -d)"
 dotnet test tests/Xcontact_Agente.Tests.csproj --no-build -nologo "$@"

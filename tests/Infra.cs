@@ -36,29 +36,21 @@ namespace Xcontact_Agente.Tests
             Program.configuracoes.load();
 
             var pronto = new ManualResetEvent(false);
+            var entrou = DialogResult.None;
             var ui = new Thread(() =>
             {
                 host = new Control();
                 host.CreateControl();
+                entrou = H.Entrar("maria", "1234").DialogResult;
+                if (entrou == DialogResult.OK) main = Program.mainform = new Principal2();
                 pronto.Set();
-                Application.Run();
+                if (main != null) Application.Run(main);
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
             pronto.WaitOne();
-
-            Assert.Equal(DialogResult.OK, H.Ui(() =>
-            {
-                var login = H.Entrar("maria", "1234");
-                return login.DialogResult;
-            }));
-            main = H.Ui(() =>
-            {
-                Program.mainform = new Principal2();
-                Program.mainform.Show();
-                return Program.mainform;
-            });
+            Assert.Equal(DialogResult.OK, entrou);
             H.Esperar(() => main.agente.status == User.ONLINE, 20);
         }
 
@@ -93,12 +85,12 @@ namespace Xcontact_Agente.Tests
             App.host.BeginInvoke(a);
         }
 
-        public static void Esperar(Func<bool> condicao, int segundos = 10)
+        public static void Esperar(Func<bool> condicao, int segundos = 10, [System.Runtime.CompilerServices.CallerLineNumber] int linha = 0)
         {
             var fim = DateTime.Now.AddSeconds(segundos);
             while (!Ui(condicao))
             {
-                if (DateTime.Now > fim) throw new TimeoutException("condição não atingida");
+                if (DateTime.Now > fim) throw new TimeoutException("condição da linha " + linha + " não atingida");
                 Thread.Sleep(100);
             }
         }
@@ -164,9 +156,35 @@ namespace Xcontact_Agente.Tests
         }
 
         /// <summary>
-        /// Closes the message box the UI thread is showing and returns its text.
+        /// Places an incoming call through the server's PBX and waits for it in Ligacoes.
         /// </summary>
-        public static string FecharMensagem(int segundos = 10)
+        public static string Entrante(Principal2 p, string numero, string nome, object campos = null)
+        {
+            string callid = (string)Post("/pbx/chamada", new { numero, nome, fila = "suporte", campos })["callid"];
+            Esperar(() => p.Ligacoes.Any(l => l.numero == numero));
+            return callid;
+        }
+
+        /// <summary>
+        /// Ends every call and puts the popup and the other windows away, between tests.
+        /// </summary>
+        public static void Limpar(Principal2 p)
+        {
+            Ui(() => { foreach (var l in p.Ligacoes.ToList()) p.Desligar(l); });
+            Esperar(() => p.Ligacoes.Count == 0);
+            Ui(() =>
+            {
+                p.popup.Limpa();
+                p.popup.Hide();
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != p && f != p.popup).ToList()) f.Close();
+            });
+        }
+
+        /// <summary>
+        /// Answers the message box the UI thread is showing (Close when no result is given) and
+        /// returns its text.
+        /// </summary>
+        public static string FecharMensagem(int segundos = 10, DialogResult resposta = DialogResult.None)
         {
             var fim = DateTime.Now.AddSeconds(segundos);
             while (DateTime.Now < fim)
@@ -176,7 +194,10 @@ namespace Xcontact_Agente.Tests
                     var caixa = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
                     if (caixa == null) return null;
                     string msg = (string)caixa.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(caixa);
-                    caixa.Close();
+                    var botao = caixa.Controls.OfType<Button>().FirstOrDefault(b => b.Text == resposta.ToString());
+                    if (resposta == DialogResult.None) caixa.Close();
+                    else if (botao != null) botao.PerformClick();
+                    else return null;
                     return msg;
                 });
                 if (texto != null) return texto;
