@@ -2383,6 +2383,12 @@ namespace Xcontact_Agente
 
         public void toggleFila(string fila, bool status)
         {
+            // In single-queue mode the queues are left while still ticked, as LogoffAgente()
+            // leaves the ticked ones.
+            if (agente.modo.Equals(User.FILAUNICA) && !status)
+            {
+                LogoffAgente();
+            }
             foreach (var f in agente.filas)
             {
                 bool temp = f.ativada;
@@ -2413,10 +2419,6 @@ namespace Xcontact_Agente
                 if (status)
                 {
                     LoginAgente();
-                }
-                else
-                {
-                    LogoffAgente();
                 }
             }
         }

@@ -157,7 +157,7 @@ namespace Xcontact_Agente.Tests
             {
                 Marcar("vendas", true);
                 Assert.Contains("em pausa", H.FecharMensagem());
-                Assert.False(H.Ui(() => H.Campo<CheckBox>(Linha("vendas"), "btLogin").Checked));
+                H.Esperar(() => !H.Campo<CheckBox>(Linha("vendas"), "btLogin").Checked);
                 Assert.DoesNotContain("QueueAdd", H.Log(marca));
             }
             finally
