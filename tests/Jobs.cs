@@ -370,13 +370,17 @@ namespace Xcontact_Agente.Tests
         [Fact]
         public void J11_HistoricoAbreOPopupERedisca()
         {
-            var linha = H.Ui(() => H.Campo<FlowLayoutPanel>(p, "tbHistorico").Controls.OfType<HistoricoLigacaoTodas>().First(h => h.ligacao.numero == "4899998888"));
+            string callid = H.Entrante(p, "5511000011", "Historico");
+            H.Post("/pbx/desligar", new { callid });
+            H.Esperar(() => p.Ligacoes.Count == 0);
+            H.Ui(() => { p.popup.Limpa(); p.popup.Hide(); });
+            var linha = H.Ui(() => H.Campo<FlowLayoutPanel>(p, "tbHistorico").Controls.OfType<HistoricoLigacaoTodas>().First(h => h.ligacao.callid == callid));
             H.Ui(() => H.Chamar(linha, "lbNome_Click", linha, EventArgs.Empty));
             Assert.True(H.Ui(() => p.popup.Visible));
-            Assert.Equal("4899998888", H.Ui(() => p.popup.lbNumero.Text));
+            Assert.Equal("5511000011", H.Ui(() => p.popup.lbNumero.Text));
             H.Ui(() => { p.popup.Limpa(); p.popup.Hide(); });
             H.Ui(() => H.Chamar(linha, "btDisca_Click", linha, EventArgs.Empty));
-            H.Esperar(() => p.Ligacoes.Count == 1 && p.Ligacoes[0].numero == "4899998888");
+            H.Esperar(() => p.Ligacoes.Count == 1 && p.Ligacoes[0].numero == "5511000011");
         }
 
         private TableLayoutPanel Agendamentos

@@ -241,6 +241,21 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
+        public void Listas_HistoricoEAgendamentosFicamEm15Linhas()
+        {
+            H.Ui(() =>
+            {
+                for (int i = 0; i < 20; i++)
+                {
+                    H.Chamar(p, "updatehistorico", new Ligacao { callid = "hist-" + i, sentido = Ligacao.ENTRANTE, numero = "5" + i, calldate = DateTime.Now, espera = "00:00:01" });
+                    H.Chamar(p, "AddAgendamento", new Agendamento { uid = "lista-" + i, numero = "6" + i, data_inicial = DateTime.Now.AddDays(3) });
+                }
+            });
+            Assert.Equal(15, H.Ui(() => H.Campo<FlowLayoutPanel>(p, "tbHistorico").Controls.Count));
+            Assert.Equal(15, H.Ui(() => H.Campo<TableLayoutPanel>(p, "tbAgendamentos").Controls.Count));
+        }
+
+        [Fact]
         public void Auxiliares_MotivoSipSenhaEArgumento()
         {
             Assert.Equal("Busy Here", SIPResponse.getMsg(486));
