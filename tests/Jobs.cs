@@ -416,23 +416,20 @@ namespace Xcontact_Agente.Tests
         [Fact]
         public void J13_ConfiguracoesGravaOsExtrasERecriaOToque()
         {
-            // The dialog is driven without its modal loop: under Mono a second modal loop on
-            // the test's UI thread ends the first one. The OK branch of btOpcoes_Click follows.
             var antes = H.Campo<NAudio.Wave.IWavePlayer>(p, "waveOutDevice");
+            H.UiAsync(() => H.Chamar(p, "btOpcoes_Click", p, EventArgs.Empty));
+            H.Esperar(() => Application.OpenForms.OfType<Configuracoes>().Any(f => f.Visible));
             H.Ui(() =>
             {
-                var c = new Configuracoes();
-                c.phoneCfg = H.Campo<SIPVoipSDK.CConfig>(p, "phoneCfg");
-                c.Show();
+                var c = Application.OpenForms.OfType<Configuracoes>().First();
                 H.Campo<CheckBox>(c, "ativarring").Checked = true;
                 H.Campo<CheckBox>(c, "ckCancelaEco").Checked = true;
                 H.Chamar(c, "button1_Click", c, EventArgs.Empty);
-                Assert.Equal(DialogResult.OK, c.DialogResult);
-                H.Chamar(p, "LoadConfigX");
             });
-            Assert.NotSame(antes, H.Campo<NAudio.Wave.IWavePlayer>(p, "waveOutDevice"));
+            H.Esperar(() => H.Campo<NAudio.Wave.IWavePlayer>(p, "waveOutDevice") != antes);
             Assert.Equal(1, H.Ui(() => p.configX["Configuracoes"]["ativatoque"].IntValue));
             Assert.Equal(1, H.Ui(() => H.Campo<SIPVoipSDK.CConfig>(p, "phoneCfg").EchoCancelationEnabled));
+            Assert.Contains("ativatoque", File.ReadAllText(Program.configuracoes.XConfigFileName.Replace('\\', '/')));
         }
 
         [Fact]
