@@ -97,6 +97,7 @@ namespace Xcontact_Agente.Tests
                 Assert.Contains("lang = en-US", cfg);
                 Assert.Contains("servidor_api = 127.0.0.1:8080", cfg);
                 Assert.Equal("English - US", H.Ui(() => H.Campo<Button>(login, "BtLanguage").Text));
+                Assert.Equal("User", H.Ui(() => H.Campo<Label>(login, "label1").Text));
             }
             finally
             {
