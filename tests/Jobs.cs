@@ -92,7 +92,12 @@ namespace Xcontact_Agente.Tests
             try
             {
                 // The culture set by the click holds for the rest of that UI call.
-                Assert.Equal("Exit!", H.Ui(() => { H.Chamar(login, "MenuUS_Click", login, EventArgs.Empty); return Textos.Sair_Titulo; }));
+                var textos = H.Ui(() =>
+                {
+                    H.Chamar(login, "MenuUS_Click", login, EventArgs.Empty);
+                    using (var nova = new LigacaoPopNew()) return new[] { Textos.Sair_Titulo, H.Campo<Button>(nova, "btDiscar").Text };
+                });
+                Assert.Equal(new[] { "Exit!", "Dial" }, textos);
                 string cfg = File.ReadAllText(Cfg);
                 Assert.Contains("lang = en-US", cfg);
                 Assert.Contains("servidor_api = 127.0.0.1:8080", cfg);
