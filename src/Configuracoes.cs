@@ -64,10 +64,12 @@ namespace Xcontact_Agente
                 var color = Color.FromName(item);
 
 
-                graphics.DrawString(item, new Font("Segoe UI", 9.75f, FontStyle.Regular), Brushes.Black, rectangle.X, rectangle.Top);
+                using (var fonte = new Font("Segoe UI", 9.75f, FontStyle.Regular))
+                    graphics.DrawString(item, fonte, Brushes.Black, rectangle.X, rectangle.Top);
 
                 // The colour swatch starts 110 pixels right of the name text.
-                graphics.FillRectangle(new SolidBrush(color), rectangle.X + 110, rectangle.Y + 5, rectangle.Width - 10, rectangle.Height - 10);
+                using (var pincel = new SolidBrush(color))
+                    graphics.FillRectangle(pincel, rectangle.X + 110, rectangle.Y + 5, rectangle.Width - 10, rectangle.Height - 10);
             }
         }
 
@@ -278,14 +280,16 @@ namespace Xcontact_Agente
 
         private void btMudarRing_Click_1(object sender, EventArgs e)
         {
-            OpenFileDialog openFileDialog1 = new OpenFileDialog();
-            openFileDialog1.Filter = "Arquivos de áudio (*.wav;*.mp3)|*.wav;*.mp3";
+            using (OpenFileDialog openFileDialog1 = new OpenFileDialog())
+            {
+                openFileDialog1.Filter = "Arquivos de áudio (*.wav;*.mp3)|*.wav;*.mp3";
 
-            if (openFileDialog1.ShowDialog() != DialogResult.OK)
-                return;
+                if (openFileDialog1.ShowDialog() != DialogResult.OK)
+                    return;
 
 
-            tfRingFile.Text = openFileDialog1.FileName;
+                tfRingFile.Text = openFileDialog1.FileName;
+            }
         }
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace Xcontact_Agente
 
             try
             {
-                txtEfetuadaSucesso = resManager.GetString("txtEfetuadaSucesso");
+                txtEfetuadaSucesso = resManager.GetString("txtEfetuadaSucesso") ?? txtEfetuadaSucesso;
             }
             catch (Exception)
             {
@@ -80,7 +80,7 @@ namespace Xcontact_Agente
 
             try
             {
-                txtRecebida = resManager.GetString("txtRecebida");
+                txtRecebida = resManager.GetString("txtRecebida") ?? txtRecebida;
             }
             catch (Exception)
             {
@@ -88,7 +88,7 @@ namespace Xcontact_Agente
 
             try
             {
-                txtDuracao = resManager.GetString("txtDuracao");
+                txtDuracao = resManager.GetString("txtDuracao") ?? txtDuracao;
             }
             catch (Exception)
             {
@@ -96,7 +96,7 @@ namespace Xcontact_Agente
 
             try
             {
-                txtSainteFalha = resManager.GetString("txtSainteFalha");
+                txtSainteFalha = resManager.GetString("txtSainteFalha") ?? txtSainteFalha;
             }
             catch (Exception)
             {
@@ -104,7 +104,7 @@ namespace Xcontact_Agente
 
             try
             {
-                txtNaoAtendida = resManager.GetString("txtNaoAtendida");
+                txtNaoAtendida = resManager.GetString("txtNaoAtendida") ?? txtNaoAtendida;
             }
             catch (Exception)
             {
@@ -112,7 +112,7 @@ namespace Xcontact_Agente
 
             try
             {
-                txtEspera = resManager.GetString("txtEspera");
+                txtEspera = resManager.GetString("txtEspera") ?? txtEspera;
             }
             catch (Exception)
             {
@@ -120,7 +120,7 @@ namespace Xcontact_Agente
 
             try
             {
-                txtNaocla = resManager.GetString("txtNaocla");
+                txtNaocla = resManager.GetString("txtNaocla") ?? txtNaocla;
             }
             catch (Exception)
             {

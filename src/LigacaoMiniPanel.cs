@@ -294,6 +294,7 @@ namespace Xcontact_Agente
                 // With any other count, the target is chosen in a modal popup.
                 TransferPopup transferPopup = new TransferPopup(parent, ligacao);
                 transferPopup.ShowDialog();
+                transferPopup.Dispose();
             }
             
         }
@@ -307,6 +308,7 @@ namespace Xcontact_Agente
         {
             TecladoMini teclado = new TecladoMini(parent);
             teclado.ShowDialog();
+            teclado.Dispose();
 
         }
 

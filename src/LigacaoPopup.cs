@@ -70,7 +70,7 @@ namespace Xcontact_Agente
                 // The lParam packs the cursor's screen position, with X in the low 16 bits and Y
                 // in the high 16 bits. It is converted to client coordinates before it is compared
                 // with ClientSize.
-                var pos = new Point(m.LParam.ToInt32() & 0xffff, m.LParam.ToInt32() >> 16);
+                var pos = new Point((short)(m.LParam.ToInt32() & 0xffff), m.LParam.ToInt32() >> 16);
                 pos = PointToClient(pos);
                 // Everything above the bottom cGrip-pixel strip answers HTCAPTION (2), so a press
                 // anywhere there drags the window like a title bar.
@@ -216,9 +216,9 @@ namespace Xcontact_Agente
             {
                 if (callDurationTimer != null)
                 {
-                    // The timer is dropped, not just stopped, so the next call builds a fresh one
+                    // The timer is disposed, not just stopped, so the next call builds a fresh one
                     // in startCallDurationTimer.
-                    callDurationTimer.Stop();
+                    callDurationTimer.Dispose();
                     callDurationTimer = null;
                 }
 
@@ -463,7 +463,7 @@ namespace Xcontact_Agente
                     // in falando is shown.
                     if (callDurationTimer != null)
                     {
-                        callDurationTimer.Stop();
+                        callDurationTimer.Dispose();
                         callDurationTimer = null;
                     }
                     else
@@ -733,6 +733,7 @@ namespace Xcontact_Agente
                 this.TopMost = false;
                 TecladoMini novo = new TecladoMini(parent);
                 novo.ShowDialog();
+                novo.Dispose();
             }
             catch (Exception d )
             {
@@ -766,6 +767,7 @@ namespace Xcontact_Agente
                     this.TopMost = false;
                     TransferPopup tp = new TransferPopup(parent, l);
                     tp.ShowDialog();
+                    tp.Dispose();
                 }
 
             }

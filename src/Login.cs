@@ -179,6 +179,7 @@ namespace Xcontact_Agente
             if (!this.lang.Equals(selected.sigla)) { 
                 System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(selected.sigla);
                 SaveLang(selected.sigla);
+                timer1.Dispose();
                 this.Controls.Clear();
                 InitForm();
             }
@@ -191,6 +192,7 @@ namespace Xcontact_Agente
         private void MenuBR_Click(object sender, EventArgs e) {
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("pt-BR");
             SaveLang("pt-BR");
+            timer1.Dispose();
             this.Controls.Clear();
             InitForm();
         }
@@ -198,6 +200,7 @@ namespace Xcontact_Agente
         private void MenuES_Click(object sender, EventArgs e) {
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("es-CL");
             SaveLang("es-CL");
+            timer1.Dispose();
             this.Controls.Clear();
             InitForm();
         }
@@ -205,6 +208,7 @@ namespace Xcontact_Agente
         private void MenuUS_Click(object sender, EventArgs e) {
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
             SaveLang("en-US");
+            timer1.Dispose();
             this.Controls.Clear();
             InitForm();
         }

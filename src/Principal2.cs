@@ -45,6 +45,7 @@ namespace Xcontact_Agente
         private CConfig phoneCfg;
         private SoundPlayer simpleSound;
         private IWavePlayer waveOutDevice;
+        private AudioFileReader toqueReader;
         public int m_curLineId = 1;
         public LigacaoPopup popup;
         private Notificacao notificaPopUp;
@@ -95,7 +96,7 @@ namespace Xcontact_Agente
         {
             if (m.Msg == 0x84)
             {  // Trap WM_NCHITTEST
-                var pos = new Point(m.LParam.ToInt32() & 0xffff, m.LParam.ToInt32() >> 16);
+                var pos = new Point((short)(m.LParam.ToInt32() & 0xffff), m.LParam.ToInt32() >> 16);
                 pos = PointToClient(pos);
                 if (pos.Y < ClientSize.Height - cGrip)
                 {
@@ -190,6 +191,10 @@ namespace Xcontact_Agente
             catch (Exception ex)
             {
                 Program.configuracoes.log.Error("Erro na Inicialização do programa: ", ex);
+                Ligacoes = Ligacoes ?? new List<Ligacao>();
+                popup = popup ?? new LigacaoPopup(this);
+                notificaPopUp = notificaPopUp ?? new Notificacao();
+                SplashUtility<Splash2>.Close();
             }
         }
 
@@ -515,7 +520,7 @@ namespace Xcontact_Agente
                     ligacao = new Ligacao();
                     ligacao.calldate = System.DateTime.Now;
                     ligacao.lineid = LineId;
-                    ligacao.connid = 1;
+                    ligacao.connid = LineId;
                 }
                 ligacao.status = "Tocando";
                 ligacao.sentido = "Entrante";
@@ -681,12 +686,13 @@ namespace Xcontact_Agente
             if (abreUrl)
             {
                 Program.configuracoes.log.Info("Chamou URL " + aux_pars + " DIRETA pois iexplore.exe foi definido");
-                System.Diagnostics.Process.Start(aux_pars);
+                System.Diagnostics.Process.Start(aux_pars)?.Dispose();
             }
             else
             {
                 scriptProc.Start();
             }
+            scriptProc.Dispose();
         }
 
         private static string QuoteArgument(string valor)
@@ -1246,6 +1252,7 @@ namespace Xcontact_Agente
                     var respostaErro = deserializer.Deserialize<Dictionary<string, string>>(resposta);
                     String erro = respostaErro["erro"];
                     String strmsg = respostaErro["msg"];
+                    Program.configuracoes.log.Error("Erro no getClassificacoes: " + erro + " - " + strmsg);
                 }
                 catch
                 {
@@ -1513,6 +1520,7 @@ namespace Xcontact_Agente
             }
             catch (Exception e)
             {
+                Program.configuracoes.log.Error("Erro no getLigacoes: ", e);
             }
         }
 
@@ -2114,7 +2122,7 @@ namespace Xcontact_Agente
             }
             catch (Exception e)
             {
-
+                Program.configuracoes.log.Error("Erro no LoginAgente: ", e);
             }
         }
         public void LoginAgente()
@@ -2140,7 +2148,7 @@ namespace Xcontact_Agente
                 }
                 catch (Exception e)
                 {
-
+                    Program.configuracoes.log.Error("Erro no LoginAgente: ", e);
                 }
             }
         }
@@ -2761,8 +2769,10 @@ namespace Xcontact_Agente
                 Program.configuracoes.log.Warn("Erro no load das configurações extras ", exc);
             }
 
+            waveOutDevice?.Dispose();
+            toqueReader?.Dispose();
             waveOutDevice = new WaveOut(WaveCallbackInfo.FunctionCallback()) { DeviceNumber = configX["Configuracoes"]["toquedevice"].IntValue };
-            LoopStream loop = new LoopStream(new AudioFileReader(phoneCfg.RingToneFile));
+            LoopStream loop = new LoopStream(toqueReader = new AudioFileReader(phoneCfg.RingToneFile));
             waveOutDevice.Init(loop);
         }
 

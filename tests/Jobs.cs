@@ -123,6 +123,22 @@ namespace Xcontact_Agente.Tests
             Assert.Equal(User.ONLINE, p.agente.status);
             Assert.True(H.Ui(() => H.Campo<Button>(p, "btStatus").Enabled));
             H.Esperar(() => !Application.OpenForms.OfType<Splash2>().Any(s => s.Visible));
+
+            // A start that fails part way closes its splash and still has the call list and popup.
+            string iourl = Program.configuracoes.iourl;
+            Program.configuracoes.iourl = "sem url";
+            try
+            {
+                var falhou = H.Ui(() => { var f = new Principal2(); H.Chamar(f, "Principal_Load", f, EventArgs.Empty); return f; });
+                H.Esperar(() => !Application.OpenForms.OfType<Splash2>().Any(s => s.Visible));
+                Assert.NotNull(falhou.Ligacoes);
+                Assert.NotNull(falhou.popup);
+                H.Ui(() => { falhou.popup.Dispose(); falhou.Dispose(); });
+            }
+            finally
+            {
+                Program.configuracoes.iourl = iourl;
+            }
         }
 
         private UserFilaForm Linha(string fila)
@@ -252,6 +268,10 @@ namespace Xcontact_Agente.Tests
                 Assert.Equal("suporte", H.Ui(() => p.popup.lbFila.Text));
                 Assert.Contains("123", H.Ui(() => H.Campo<RichTextBox>(p.popup, "taCamposAdcionais").Text));
                 H.Esperar(() => File.Exists(Path.Combine(destino, "123")));
+
+                // A second call while the first still rings: both stay listed.
+                H.Entrante(p, "5511000028", "Cliente Segundo");
+                Assert.Equal(2, H.Ui(() => p.Ligacoes.Count));
             }
             finally
             {

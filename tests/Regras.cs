@@ -61,6 +61,17 @@ namespace Xcontact_Agente.Tests
                 Assert.Contains("tempoautopausa = 7", salvo);
                 Assert.Contains("lang = es-CL", salvo);
 
+                // The external program's automatic flag and shortcut survive a save into a new file.
+                File.Delete(Cfg);
+                c.popup_extra_exe = "notepad.exe";
+                c.popup_extra_exe_auto = false;
+                c.popup_extra_exe_tecla = "F9";
+                c.Save();
+                var lido = new XConfig();
+                lido.load();
+                Assert.False(lido.popup_extra_exe_auto);
+                Assert.Equal("F9", lido.popup_extra_exe_tecla);
+
                 File.WriteAllText(Cfg, "[Geral]\nservidor = 10.1.1.1\nporta = x\n");
                 Assert.False(new XConfig().isConfigurado());
             }

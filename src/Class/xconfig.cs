@@ -210,6 +210,11 @@ namespace Xcontact_Agente.Class
 				if (popup_extra_exe != null && popup_extra_exe.Trim().Length > 0)
 				{
 					configuration["ExtraExecutavel"]["caminho"].StringValue = popup_extra_exe;
+					configuration["ExtraExecutavel"]["automatico"].BoolValue = popup_extra_exe_auto;
+				}
+				if (popup_extra_exe_tecla != null && popup_extra_exe_tecla.Trim().Length > 0)
+				{
+					configuration["ExtraExecutavel"]["atalho"].StringValue = popup_extra_exe_tecla;
 				}
 				if (popup_extra_exe_par != null && popup_extra_exe_par.Trim().Length > 0)
 				{
