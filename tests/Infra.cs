@@ -67,6 +67,12 @@ namespace Xcontact_Agente.Tests
     {
         public const string Api = "http://127.0.0.1:8080";
 
+        /// <summary>Config.cfg beside the exe.</summary>
+        public static string Cfg
+        {
+            get { return Path.Combine(Application.StartupPath, "Config.cfg"); }
+        }
+
         public static T Ui<T>(Func<T> f)
         {
             return (T)App.host.Invoke(f);

@@ -31,18 +31,13 @@ namespace Xcontact_Agente.Tests
             H.Limpar(p);
         }
 
-        private static string Cfg
-        {
-            get { return Path.Combine(Application.StartupPath, "Config.cfg"); }
-        }
-
         [Fact]
         public void J01_PrimeiraExecucaoGravaConfigCfg()
         {
-            string original = File.ReadAllText(Cfg);
+            string original = File.ReadAllText(H.Cfg);
             try
             {
-                File.Delete(Cfg);
+                File.Delete(H.Cfg);
                 Assert.False(Program.configuracoes.isConfigurado());
                 var form = H.Ui(() => new ServerConfig());
                 H.Ui(() =>
@@ -53,11 +48,11 @@ namespace Xcontact_Agente.Tests
                 H.UiAsync(() => H.Chamar(form, "btSalvar_Click", form, EventArgs.Empty));
                 H.FecharMensagem();
                 Assert.True(Program.configuracoes.isConfigurado());
-                Assert.Contains("porta = 5070", File.ReadAllText(Cfg));
+                Assert.Contains("porta = 5070", File.ReadAllText(H.Cfg));
             }
             finally
             {
-                File.WriteAllText(Cfg, original);
+                File.WriteAllText(H.Cfg, original);
                 Program.configuracoes.load();
             }
         }
@@ -98,7 +93,7 @@ namespace Xcontact_Agente.Tests
                     using (var nova = new LigacaoPopNew()) return new[] { Textos.Sair_Titulo, H.Campo<Button>(nova, "btDiscar").Text };
                 });
                 Assert.Equal(new[] { "Exit!", "Dial" }, textos);
-                string cfg = File.ReadAllText(Cfg);
+                string cfg = File.ReadAllText(H.Cfg);
                 Assert.Contains("lang = en-US", cfg);
                 Assert.Contains("servidor_api = 127.0.0.1:8080", cfg);
                 Assert.Equal("English - US", H.Ui(() => H.Campo<Button>(login, "BtLanguage").Text));

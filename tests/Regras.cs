@@ -30,18 +30,13 @@ namespace Xcontact_Agente.Tests
             H.Limpar(p);
         }
 
-        private static string Cfg
-        {
-            get { return Path.Combine(Application.StartupPath, "Config.cfg"); }
-        }
-
         [Fact]
         public void XConfig_PadroesFallbacksEChavesMantidasAoSalvar()
         {
-            string original = File.ReadAllText(Cfg);
+            string original = File.ReadAllText(H.Cfg);
             try
             {
-                File.WriteAllText(Cfg, "[Geral]\nservidor = 10.1.1.1\nporta = 5060\nobrigacampos = true\ntempoautopausa = 7\n");
+                File.WriteAllText(H.Cfg, "[Geral]\nservidor = 10.1.1.1\nporta = 5060\nobrigacampos = true\ntempoautopausa = 7\n");
                 var c = new XConfig();
                 Assert.True(c.isConfigurado());
                 c.load();
@@ -56,13 +51,13 @@ namespace Xcontact_Agente.Tests
 
                 c.lang = "es-CL";
                 c.Save();
-                string salvo = File.ReadAllText(Cfg);
+                string salvo = File.ReadAllText(H.Cfg);
                 Assert.Contains("obrigacampos = true", salvo);
                 Assert.Contains("tempoautopausa = 7", salvo);
                 Assert.Contains("lang = es-CL", salvo);
 
                 // The external program's automatic flag and shortcut survive a save into a new file.
-                File.Delete(Cfg);
+                File.Delete(H.Cfg);
                 c.popup_extra_exe = "notepad.exe";
                 c.popup_extra_exe_auto = false;
                 c.popup_extra_exe_tecla = "F9";
@@ -72,12 +67,12 @@ namespace Xcontact_Agente.Tests
                 Assert.False(lido.popup_extra_exe_auto);
                 Assert.Equal("F9", lido.popup_extra_exe_tecla);
 
-                File.WriteAllText(Cfg, "[Geral]\nservidor = 10.1.1.1\nporta = x\n");
+                File.WriteAllText(H.Cfg, "[Geral]\nservidor = 10.1.1.1\nporta = x\n");
                 Assert.False(new XConfig().isConfigurado());
             }
             finally
             {
-                File.WriteAllText(Cfg, original);
+                File.WriteAllText(H.Cfg, original);
             }
         }
 
