@@ -32,7 +32,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J01_PrimeiraExecucaoGravaConfigCfg()
+        public void PrimeiraExecucaoGravaConfigCfg()
         {
             string original = File.ReadAllText(H.Cfg);
             try
@@ -58,7 +58,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J02_LoginErradoMostraMensagemESalvarLoginPreencheOProximo()
+        public void LoginErradoMostraMensagemESalvarLoginPreencheOProximo()
         {
             var errado = H.Ui(() => H.Entrar("maria", "errada"));
             Assert.NotEqual(DialogResult.OK, errado.DialogResult);
@@ -81,7 +81,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J02_IdiomaGravaLangETrocaOsTextos()
+        public void IdiomaGravaLangETrocaOsTextos()
         {
             var login = H.Ui(() => new Login());
             try
@@ -106,7 +106,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J03_InicioCarregaDadosDoServidorERegistra()
+        public void InicioCarregaDadosDoServidorERegistra()
         {
             Assert.Equal("Maria Souza", H.Ui(() => H.Campo<Label>(p, "lbNomeAgente").Text));
             Assert.Equal("1001", H.Ui(() => H.Campo<Label>(p, "lbRamal").Text));
@@ -152,7 +152,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J04_MarcarFilaEntraEDesmarcarSai()
+        public void MarcarFilaEntraEDesmarcarSai()
         {
             int marca = H.Marca();
             Marcar("vendas", true);
@@ -165,7 +165,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J04_EmPausaNaoEntraEmOutraFila()
+        public void EmPausaNaoEntraEmOutraFila()
         {
             H.Ui(() => p.PausaAgente("Teste"));
             H.Esperar(() => p.agente.status == User.PAUSA);
@@ -185,7 +185,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J05_PausaComMotivoEVoltaDisponivel()
+        public void PausaComMotivoEVoltaDisponivel()
         {
             int marca = H.Marca();
             H.Ui(() => H.Campo<ToolStripMenuItem>(p, "MenuPausa").DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Almoço").PerformClick());
@@ -198,7 +198,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J05_IndisponivelSaiDeTodasAsFilasEPausaERecusada()
+        public void IndisponivelSaiDeTodasAsFilasEPausaERecusada()
         {
             H.Ui(() => H.Campo<ToolStripMenuItem>(p, "MenuIndisponivel").PerformClick());
             try
@@ -217,7 +217,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J06_ContadoresDaFilaSeguemAChamada()
+        public void ContadoresDaFilaSeguemAChamada()
         {
             var fila = p.agente.filas.First(f => f.fila == "suporte");
             int atendidas = H.Ui(() => fila.completadas);
@@ -230,7 +230,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J07_DiscarEDesligar()
+        public void DiscarEDesligar()
         {
             H.UiAsync(() => H.Chamar(p, "btDisca_Click", p, EventArgs.Empty));
             Assert.Equal(Textos.txtInformeNumero, H.FecharMensagem());
@@ -248,7 +248,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J08_ChamadaEntranteAbrePopupComCampos()
+        public void ChamadaEntranteAbrePopupComCampos()
         {
             string destino = Path.Combine(Path.GetTempPath(), "exe_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(destino);
@@ -276,7 +276,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J08_AutoAtendimentoAtende()
+        public void AutoAtendimentoAtende()
         {
             H.Ui(() => H.Campo<bool>(p, "autoatendimento"));
             typeof(Principal2).GetField("autoatendimento", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(p, true);
@@ -292,7 +292,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J09_ControlesDaChamada()
+        public void ControlesDaChamada()
         {
             H.Entrante(p, "5511000009", "Controles");
             H.Ui(() => p.popup.btAtender.PerformClick());
@@ -324,7 +324,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J09_TransferenciaCega()
+        public void TransferenciaCega()
         {
             H.Entrante(p, "5511000019", "Transferir");
             H.Ui(() => p.Atender(p.Ligacoes[0]));
@@ -341,7 +341,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J10_ClassificacaoVaiAoServidorAoFecharOPopup()
+        public void ClassificacaoVaiAoServidorAoFecharOPopup()
         {
             string callid = H.Entrante(p, "5511000010", "Classificar");
             H.Ui(() => p.Atender(p.Ligacoes[0]));
@@ -362,7 +362,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J10_ObrigaCamposRecusaFecharSemClassificar()
+        public void ObrigaCamposRecusaFecharSemClassificar()
         {
             Program.configuracoes.abrigacampos = true;
             int marca = H.Marca();
@@ -389,7 +389,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J11_HistoricoAbreOPopupERedisca()
+        public void HistoricoAbreOPopupERedisca()
         {
             string callid = H.Entrante(p, "5511000011", "Historico");
             H.Post("/pbx/desligar", new { callid });
@@ -410,7 +410,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J12_AgendamentoNovoApagadoEExecutadoNaHora()
+        public void AgendamentoNovoApagadoEExecutadoNaHora()
         {
             int marca = H.Marca();
             var edit = H.Ui(() => new AgendamentoEdit(p));
@@ -435,7 +435,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J13_ConfiguracoesGravaOsExtrasERecriaOToque()
+        public void ConfiguracoesGravaOsExtrasERecriaOToque()
         {
             var antes = H.Campo<NAudio.Wave.IWavePlayer>(p, "waveOutDevice");
             H.UiAsync(() => H.Chamar(p, "btOpcoes_Click", p, EventArgs.Empty));
@@ -454,7 +454,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J14_MonitorDeRamaisMostraOEstado()
+        public void MonitorDeRamaisMostraOEstado()
         {
             var monitor = H.Ui(() => { var m = new RamaisMonitor(); m.Show(); return m; });
             Thread.Sleep(1500);
@@ -466,7 +466,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J15_EstadoDaChamadaVaiAoServidor()
+        public void EstadoDaChamadaVaiAoServidor()
         {
             Assert.True(Program.configuracoes.status_ligacao);
             int marca = H.Marca();
@@ -475,7 +475,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J16_ChamadaOcupadaMostraANotificacao()
+        public void ChamadaOcupadaMostraANotificacao()
         {
             H.Ui(() => p.disca("4860"));
             H.Esperar(() => Application.OpenForms.OfType<Notificacao>().Any(x => x.Visible));
@@ -486,7 +486,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J17_AutoPausaAposAtenderESaidaDepoisDoTempo()
+        public void AutoPausaAposAtenderESaidaDepoisDoTempo()
         {
             Program.configuracoes.autopausaatendimento = true;
             Program.configuracoes.tempoautopausa = 1;
@@ -508,7 +508,7 @@ namespace Xcontact_Agente.Tests
         }
 
         [Fact]
-        public void J18_FecharConfirmaESaiDasFilas()
+        public void FecharConfirmaESaiDasFilas()
         {
             int marca = H.Marca();
             var cancelar = new FormClosingEventArgs(CloseReason.UserClosing, false);
