@@ -1,22 +1,9 @@
 using log4net;
 using log4net.Config;
-using Microsoft.CSharp.RuntimeBinder;
-using Newtonsoft.Json;
-using Quartz;
-using Quartz.Impl;
-using RestSharp;
 using SharpConfig;
 using System;
 using System.Drawing;
-using System.Net.NetworkInformation;
-using System.Runtime.CompilerServices;
-using System.Runtime.Versioning;
-using System.Security;
-using System.Security.Permissions;
-using System.Security.Principal;
-using System.Timers;
 using System.Windows.Forms;
-using Xcontact_Agente.Class;
 
 namespace Xcontact_Agente.Class
 {
@@ -173,7 +160,7 @@ namespace Xcontact_Agente.Class
 			}
 			catch (Exception ex)
 			{
-				log.Error((object)"Erro em loadServerConfig: ", ex);
+				log.Error("Erro em loadServerConfig: ", ex);
 			}
 		}
 
@@ -232,7 +219,7 @@ namespace Xcontact_Agente.Class
 			}
 			catch (Exception ex)
 			{
-				log.Error((object)"Erro em salvar as configuracoes: ", ex);
+				log.Error("Erro em salvar as configuracoes: ", ex);
 			}
 		}
 
@@ -251,7 +238,7 @@ namespace Xcontact_Agente.Class
 			}
 			catch (Exception ex)
 			{
-				log.Error((object)"Erro em loadServerConfig: ", ex);
+				log.Error("Erro em loadServerConfig: ", ex);
 				return false;
 			}
 		}
@@ -267,7 +254,7 @@ namespace Xcontact_Agente.Class
 			}
 			catch (Exception ex)
 			{
-				log.Error((object)"Erro em loadPopupConfig: ", ex);
+				log.Error("Erro em loadPopupConfig: ", ex);
 			}
 		}
 
@@ -288,7 +275,7 @@ namespace Xcontact_Agente.Class
 			}
 			catch (Exception ex)
 			{
-				log.Error((object)"Erro em loadIntegracaoConfig: ", ex);
+				log.Error("Erro em loadIntegracaoConfig: ", ex);
 			}
 		}
 
@@ -310,7 +297,7 @@ namespace Xcontact_Agente.Class
 			}
 			catch (Exception ex)
 			{
-				log.Error((object)"Erro em loadExeExternoConfig: ", ex);
+				log.Error("Erro em loadExeExternoConfig: ", ex);
 			}
 		}
 
@@ -330,7 +317,7 @@ namespace Xcontact_Agente.Class
 			}
 			catch (Exception ex)
 			{
-				log.Error((object)"Erro no load das configurações extras: ", ex);
+				log.Error("Erro no load das configurações extras: ", ex);
 			}
 		}
 
@@ -349,7 +336,7 @@ namespace Xcontact_Agente.Class
 			}
 			catch (Exception ex)
 			{
-				log.Error((object)"Erro em loadStatusLigacaoConfig: ", ex);
+				log.Error("Erro em loadStatusLigacaoConfig: ", ex);
 			}
 		}
 
@@ -370,7 +357,7 @@ namespace Xcontact_Agente.Class
 			}
 			catch (Exception ex)
 			{
-				log.Error((object)"Erro em loadLangConfig: ", ex);
+				log.Error("Erro em loadLangConfig: ", ex);
 			}
 		}
 
@@ -389,7 +376,7 @@ namespace Xcontact_Agente.Class
 			}
 			catch (Exception ex)
 			{
-				log.Error((object)"Erro em loadLangConfig: ", ex);
+				log.Error("Erro em loadLangConfig: ", ex);
 			}
 		}
 	}
