@@ -167,7 +167,6 @@ namespace Xcontact_Agente
                 {
                     //Adicionando a tradução automatica!
                     ResourceManager resources = new ResourceManager("Xcontact_Agente.Lang.Textos", typeof(LigacaoPopup).Assembly);
-                    var teste = resources.GetString("txtSubClaHelp");
                     sub_cla = resources.GetString("txtSubClaHelp");
                   
                 }

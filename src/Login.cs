@@ -67,13 +67,13 @@ namespace Xcontact_Agente
             //Load configurações
             try {
                 configX = Configuration.LoadFromFile(Program.configuracoes.XConfigFileName);
-                var sectionName = configX["Configuracoes"];
-                if(sectionName.Contains("autologin")){
+                var section = configX["Configuracoes"];
+                if(section.Contains("autologin")){
                     if (configX["Configuracoes"]["autologin"].BoolValue.Equals(true)) {
                         timer1.Start();
                         SalvarLogin.Checked = true;
-                        tfNome.Text = sectionName["x_username"].StringValue;
-                        tfSenha.Text = EncryptionHelper.Decrypt(sectionName["x_password"].StringValue);
+                        tfNome.Text = section["x_username"].StringValue;
+                        tfSenha.Text = EncryptionHelper.Decrypt(section["x_password"].StringValue);
                     }
                 }
             } catch(Exception error) {
@@ -103,18 +103,17 @@ namespace Xcontact_Agente
         private void metroButton1_Click(object sender, EventArgs e) {
             try {
                 string urlHostConfig = (Program.configuracoes.servidor_api != null ? Program.configuracoes.servidor_api : Program.configuracoes.servidor);
-                var urlHost = new RestClient("http://" + urlHostConfig + "/xcontact-rest");
+                var cliente = new RestClient("http://" + urlHostConfig + "/xcontact-rest");
                 var request = new RestRequest("login", Method.POST);
                 request.RequestFormat = DataFormat.Json;
                 var dados = new { username = tfNome.Text, password = tfSenha.Text };
                 request.AddBody(dados);
-                var response = urlHost.Execute(request);
+                var response = cliente.Execute(request);
                 JsonDeserializer deserializeJson = new JsonDeserializer();
                 try {
                     // Erro
                     Dictionary<string, string> error_msg = deserializeJson.Deserialize<Dictionary<string, string>>(response);
                     if (error_msg.ContainsKey("erro")) {
-                        string erro = error_msg["erro"];
                         string msg = error_msg["msg"];
                         lbMsg.Text = msg;
                     } else {
