@@ -261,7 +261,7 @@ namespace Xcontact_Agente
                 {
                     ligacao = new Ligacao();
                     ligacao.connid = ConnectionId;
-                    ligacao.sentido = "Sainte";
+                    ligacao.sentido = Ligacao.SAINTE;
                     ligacao.calldate = System.DateTime.Now;
                 }
                 ligacao.status = reasonMsg;
@@ -308,7 +308,7 @@ namespace Xcontact_Agente
                 {
                     if (Liga != null)
                     {
-                        Liga.status = "Finalizada";
+                        Liga.status = Ligacao.FINALIZADA;
                         Liga.callend = System.DateTime.Now;
                         if (Liga.callstable >= Liga.calldate)
                         {
@@ -441,11 +441,11 @@ namespace Xcontact_Agente
                     ligacao.connid = ConnectionId;
                     ligacao.calldate = System.DateTime.Now;
                     ligacao.status = "Tocando";
-                    ligacao.sentido = "Entrante";
+                    ligacao.sentido = Ligacao.ENTRANTE;
                 }else
                     ligacao.status = "Conectando";
 
-                if (ligacao.sentido != null && ligacao.sentido.Equals("Entrante"))
+                if (ligacao.sentido != null && ligacao.sentido.Equals(Ligacao.ENTRANTE))
                 {
                     if (AddrFrom.Contains("\""))
                     {
@@ -523,7 +523,7 @@ namespace Xcontact_Agente
                     ligacao.connid = LineId;
                 }
                 ligacao.status = "Tocando";
-                ligacao.sentido = "Entrante";
+                ligacao.sentido = Ligacao.ENTRANTE;
                 ligacao.callid = AbtoPhone.GetSIPHeaderValue("X-UNIQUE-ID");
                 ligacao.fila = AbtoPhone.GetSIPHeaderValue("X-Fila");
 
@@ -573,8 +573,8 @@ namespace Xcontact_Agente
                     AbtoPhone.SetCurrentLine(LineId);
                     if (autoatendimento)
                     {
-                        var soundPlayerr = new SoundPlayer("autoatendimento.wav");
-                        soundPlayerr.Play();
+                        var soundPlayer = new SoundPlayer("autoatendimento.wav");
+                        soundPlayer.Play();
                         AbtoPhone.AnswerCall();
                     }
                 }
@@ -630,7 +630,7 @@ namespace Xcontact_Agente
             }
         }
 
-        public void OpenExeExterno(Ligacao Lexe)
+        public void OpenExeExterno(Ligacao ligacao)
         {
             string aux_pars = Program.configuracoes.popup_extra_exe_par;
             bool abreUrl = Program.configuracoes.popup_extra_exe.Contains("iexplore.exe");
@@ -639,9 +639,9 @@ namespace Xcontact_Agente
             if (aux_pars != null && aux_pars.Length > 0)
             {
                 //-------- CAMPOS ADICIONAIS -------------
-                if (Lexe.adcionais != null)
+                if (ligacao.adcionais != null)
                 {
-                    foreach (var item in Lexe.adcionais)
+                    foreach (var item in ligacao.adcionais)
                     {
                         if (aux_pars.Contains(item.Key))
                         {
@@ -1177,7 +1177,7 @@ namespace Xcontact_Agente
 
                     Ligacao l = new Ligacao();
                     l.connid = connid;
-                    l.sentido = "Sainte";
+                    l.sentido = Ligacao.SAINTE;
                     l.numero = numero;
                     l.calldate = System.DateTime.Now;
                     l.callid = guid;
@@ -1204,7 +1204,7 @@ namespace Xcontact_Agente
                     l.nome = "";
                     l.connid = connid;
                     l.lineid = m_curLineId;
-                    l.sentido = "Sainte";
+                    l.sentido = Ligacao.SAINTE;
                     l.status = "Trying";
                     l.numero = numero;
                     l.calldate = System.DateTime.Now;
@@ -1432,7 +1432,7 @@ namespace Xcontact_Agente
                                 l_temp.status = Ligacao.FINALIZADA;
                                 l_temp.numero = l.numero;
 
-                                l_temp.classificada_server = l.id_classificacao != null && (long) l.id_classificacao > 0; //already has a classification
+                                l_temp.classificada_server = l.id_classificacao != null && l.id_classificacao > 0; //already has a classification
                                 l_temp.falando = l.duracao;
                                 l_temp.espera = l.espera;
                                 if(!l.duracao.Equals("00:00:00"))
@@ -1593,7 +1593,7 @@ namespace Xcontact_Agente
                 .WithIdentity(ag.uid, "agendamentos")
                 .Build();
 
-            ISimpleTrigger trigger = (ISimpleTrigger) TriggerBuilder.Create()
+            ITrigger trigger = TriggerBuilder.Create()
                 .WithIdentity(ag.uid, "agendamentos")
                 .StartAt(ag.data_inicial)
                 .ForJob(ag.uid, "agendamentos")
@@ -1922,7 +1922,7 @@ namespace Xcontact_Agente
                         }
                         
                         //status 10 e 3 são iguais. se o agente estiver com 3 e chegar status 10 é repetido
-                        if (agt.status == 10 && agente.status == 3)
+                        if (agt.status == Agente.EM_PAUSA && agente.status == User.PAUSA)
                         {
                             return;
                         }
@@ -2370,8 +2370,8 @@ namespace Xcontact_Agente
                     (ligacao.obs != null && ligacao.obs.Length > 0) ||
                     (ligacao.protocolo != null && ligacao.protocolo.Length > 0))
                 {
-                    Classificar ClassifcarLigacao = new Classificar(this, ligacao);
-                    ClassifcarLigacao.start();
+                    Classificar classificar = new Classificar(this, ligacao);
+                    classificar.start();
                 }
                 SaveHistorico(ligacao);
             }catch(Exception e){
@@ -2486,7 +2486,7 @@ namespace Xcontact_Agente
 
         public void UpdateUIFilas()
         {
-            foreach (Class.Fila cla in agente.filas)
+            foreach (Class.Fila fila in agente.filas)
             {
                 if (tbFilas.Controls.Count > 0)
                 {
@@ -2497,11 +2497,11 @@ namespace Xcontact_Agente
 
                             UserFilaForm filaDisplay = (UserFilaForm)c;
 
-                            if (filaDisplay.fila.fila == cla.fila)
+                            if (filaDisplay.fila.fila == fila.fila)
                             {
                                 InvokeGUIThread(() =>
                                 {
-                                    filaDisplay.UpdateUI(cla);
+                                    filaDisplay.UpdateUI(fila);
                                 });
                             }
                         }
@@ -2538,9 +2538,9 @@ namespace Xcontact_Agente
 
             if (agente.modo.Equals(User.FILAUNICA))
             {
-                foreach (Class.Fila cla in agente.filas)
+                foreach (Class.Fila fila in agente.filas)
                 {
-                    cla.ativada = true;
+                    fila.ativada = true;
                 }
                 UserFilaForm user = new UserFilaForm(agente.filas[0], this);
              
@@ -2557,14 +2557,14 @@ namespace Xcontact_Agente
             }
             else
             {
-                foreach (Class.Fila cla in agente.filas)
+                foreach (Class.Fila fila in agente.filas)
                 {
 
                     if (agente.filas.Count == 1)
                     {
-                        cla.ativada = true;
+                        fila.ativada = true;
                     }
-                    UserFilaForm user = new UserFilaForm(cla, this);
+                    UserFilaForm user = new UserFilaForm(fila, this);
 
                     user.Dock = DockStyle.Fill;
                     user.Location = new Point(3, 3);
