@@ -1,4 +1,6 @@
 /* Stands in for Windows' winmm.dll sound output (waveOut*): one silent device that hands buffers back at playback pace. */
+#define _GNU_SOURCE
+#include <dlfcn.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdlib.h>
@@ -50,11 +52,35 @@ typedef struct {
 
 static uint32_t volume = 0xFFFFFFFF;
 
+/* At exit Mono runs every finalizer left, in no set order: a player's may reset the device after its buffers'
+   own have freed what the callback reads. So once Mono is shutting down, buffers go back without a callback. */
+static int (*shutting_down)(void);
+
 static void done(WO *w, WAVEHDR *h)
 {
     h->dwFlags = (h->dwFlags & ~WHDR_INQUEUE) | WHDR_DONE;
-    if (w->cb)
+    if (w->cb && !(shutting_down && shutting_down()))
         w->cb(w, WOM_DONE, w->inst, h, 0);
+}
+
+typedef struct { WO *w; WAVEHDR *h; } Done;
+
+static void *done_thread(void *arg)
+{
+    Done *d = arg;
+    done(d->w, d->h);
+    return NULL;
+}
+
+/* Mono waits at exit for every thread that has called into it until that thread ends, while Windows'
+   callback threads never keep a process open: so each callback from the worker runs on a thread that
+   ends with it, and the worker itself never enters Mono. */
+static void done_apart(WO *w, WAVEHDR *h)
+{
+    pthread_t th;
+    Done d = { w, h };
+    if (pthread_create(&th, NULL, done_thread, &d) == 0)
+        pthread_join(th, NULL);
 }
 
 /* Plays the queue head for its duration, then hands it back. Frees w once closed. */
@@ -81,7 +107,7 @@ static void *worker(void *arg)
         w->head = h->lpNext;
         w->played += h->dwBufferLength;
         pthread_mutex_unlock(&w->mu);
-        done(w, h);
+        done_apart(w, h);
         pthread_mutex_lock(&w->mu);
     }
     pthread_mutex_unlock(&w->mu);
@@ -109,6 +135,7 @@ int waveOutOpen(WO **out, uintptr_t id, const WAVEFORMATEX *fmt, void *cb, uintp
     (void)id;
     WO *w = calloc(1, sizeof *w);
     pthread_t th;
+    shutting_down = (int (*)(void))dlsym(RTLD_DEFAULT, "mono_runtime_is_shutting_down");
     pthread_mutex_init(&w->mu, NULL);
     pthread_cond_init(&w->cv, NULL);
     w->cb = (flags & CALLBACK_TYPEMASK) == CALLBACK_FUNCTION ? (WaveCallback)cb : NULL;
